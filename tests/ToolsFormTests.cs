@@ -1,0 +1,23 @@
+using System;
+using PRILELIN;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class ToolsFormTests
+{
+    [Fact]
+    public void DesEncryptThenDecryptGivesTheTextBack()
+    {
+        string secret = ToolsForm.Encrypt("话路监控 AppPath=C:\\ShCti", "key12345");
+        Assert.NotEqual("话路监控 AppPath=C:\\ShCti", secret);
+        Assert.Equal("话路监控 AppPath=C:\\ShCti", ToolsForm.Decrypt(secret, "key12345"));
+    }
+
+    [Fact]
+    public void DesReturnsTheErrorMessage()
+    {
+        Assert.Equal(Assert.Throws<ArgumentOutOfRangeException>(() => "short".Substring(0, 8)).Message, ToolsForm.Encrypt("text", "short"));
+        Assert.Equal(Assert.Throws<FormatException>(() => Convert.FromBase64String("not base64!")).Message, ToolsForm.Decrypt("not base64!", "key12345"));
+    }
+}
