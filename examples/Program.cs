@@ -1,7 +1,6 @@
 using System;
 using PRILELIN;
 
-// Creates a site with one virtual directory, then lists every site read back from IIS.
 // Usage: example.exe <site name> <port> <folder>
 class Program
 {

@@ -6,17 +6,12 @@ namespace System.DirectoryServices
 {
     public class DirectoryEntry
     {
-        static readonly DirectoryEntry Localhost = new DirectoryEntry(null, null);
+        static readonly DirectoryEntry W3SVC = new DirectoryEntry("W3SVC", "IIsWebService");
 
         public string Name;
         public string SchemaClassName;
         public DirectoryEntries Children = new DirectoryEntries();
         public PropertyCollection Properties = new PropertyCollection();
-
-        static DirectoryEntry()
-        {
-            Localhost.Children.Add("W3SVC", "IIsWebService");
-        }
 
         internal DirectoryEntry(string name, string schemaClassName)
         {
@@ -26,8 +21,8 @@ namespace System.DirectoryServices
 
         public DirectoryEntry(string path)
         {
-            DirectoryEntry entry = Localhost;
-            foreach (string name in path.Substring("IIS://localhost/".Length).Split('/'))
+            DirectoryEntry entry = W3SVC;
+            foreach (string name in path.Substring("IIS://localhost/W3SVC".Length).Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 entry = entry.Children.Find(e => string.Equals(e.Name, name, StringComparison.OrdinalIgnoreCase));
             }

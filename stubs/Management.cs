@@ -1,6 +1,5 @@
-// Stand-in for WMI (System.Management), whose ManagementObjectSearcher Mono doesn't implement:
-// a query "... from Win32_Processor" answers one processor whose AddressWidth is this machine's,
-// 64 where the operating system is 64-bit, else 32.
+// Stand-in for WMI (System.Management), whose searcher Mono lacks: Win32_Processor's AddressWidth
+// is 64 where the operating system is 64-bit, else 32.
 using System.Collections.Generic;
 
 namespace System.Management

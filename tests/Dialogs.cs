@@ -1,11 +1,12 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 
 static class Dialogs
 {
-    // Answers a dialog that show() opens from a Windows Forms Timer, as a user would; returns the texts
-    // it showed, or null when none opened.
-    public static string Answer(bool ok, Action show)
+    // Clicks answer()'s button on the dialog that show() opens, from a Windows Forms Timer as a user
+    // would; returns the dialog's texts, or null when none opened.
+    public static string Answer(Func<Form, IButtonControl> answer, Action show)
     {
         string shown = null;
         Timer timer = new Timer();
@@ -15,8 +16,8 @@ static class Dialogs
             foreach (Form form in Application.OpenForms)
             {
                 timer.Stop();
-                shown = Texts(form);
-                (ok ? form.AcceptButton : form.CancelButton).PerformClick();
+                shown = string.Join("|", new[] { form.Text }.Concat(form.Controls.Cast<Control>().Select(control => control.Text)));
+                answer(form).PerformClick();
                 return;
             }
         };
@@ -24,13 +25,5 @@ static class Dialogs
         show();
         timer.Stop();
         return shown;
-    }
-
-    static string Texts(Control control)
-    {
-        string texts = control.Text;
-        foreach (Control child in control.Controls)
-            texts += "|" + Texts(child);
-        return texts;
     }
 }

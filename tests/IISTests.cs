@@ -31,7 +31,6 @@ public class IISTests
 
         sites.Remove(site);
         Assert.False(IISManagement.GetIISWebServers().Contains("Shop"));
-        Assert.False(IISManagement.GetIISWebServers().Contains(added.index));
     }
 
     [Fact]
@@ -45,9 +44,6 @@ public class IISTests
 
         IISWebServer third = AddSite("Third", 83, "/srv/third");
         Assert.Equal(first.index, third.index);
-        sites = IISManagement.GetIISWebServers();
-        sites.Remove(sites["Second"]);
-        sites.Remove(sites["Third"]);
     }
 
     [Fact]

@@ -29,7 +29,7 @@ public class ToolsFormTests
     {
         Registry.LocalMachine.CreateSubKey(CtiKey).SetValue("AppPath", @"C:\Program Files\ShCti");
         string result = null;
-        string shown = Dialogs.Answer(true, () => result = ToolsForm.ReadRegcti());
+        string shown = Dialogs.Answer(form => form.AcceptButton, () => result = ToolsForm.ReadRegcti());
         Registry.LocalMachine.DeleteSubKeyTree(CtiKey);
         Assert.Null(shown);
         Assert.Equal(@"C:\Program Files\ShCti", result);
@@ -40,7 +40,7 @@ public class ToolsFormTests
     {
         Registry.LocalMachine.DeleteSubKeyTree(CtiKey, false);
         string result = null;
-        string shown = Dialogs.Answer(true, () => result = ToolsForm.ReadRegcti());
+        string shown = Dialogs.Answer(form => form.AcceptButton, () => result = ToolsForm.ReadRegcti());
         Assert.Equal("", result);
         Assert.Equal("提示|OK", shown);
     }
