@@ -51,9 +51,10 @@ namespace PRILELIN
 			IISManagement.CreateIISWebServer(WebServer);
 		     }
 		    
-		    catch
+		    catch (Exception ex)
 		    {
-			throw new Exception("发生意外错误，可能是某节点将该节点的上级节点作为它自己的子级插入");    	
+			InnerList.Remove(WebServer);
+			throw new Exception("发生意外错误，可能是某节点将该节点的上级节点作为它自己的子级插入", ex);    	
 		    }		
 
 		}

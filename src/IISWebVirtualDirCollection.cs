@@ -45,6 +45,7 @@ namespace PRILELIN
 		public  void Add(IISWebVirtualDir WebVirtualDir)
 		{
 			WebVirtualDir.Parent = Parent;
+			IISManagement.CreateIISWebVirtualDir(WebVirtualDir,true);
 			try
 			{
 				List.Add(WebVirtualDir);
@@ -53,7 +54,6 @@ namespace PRILELIN
 			{
 				throw new Exception("发生意外错误，可能是某节点将该节点的上级节点作为它自己的子级插入");    	
 			}
-			IISManagement.CreateIISWebVirtualDir(WebVirtualDir,true);
 		}
 
 		public void AddRange(IISWebVirtualDir[] WebVirtualDirs)

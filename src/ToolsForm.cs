@@ -29,7 +29,11 @@ namespace PRILELIN
                 {
                     RootKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Wow6432Node", false);
                 }
-                return (string)RootKey.OpenSubKey("ShCti", false).GetValue("AppPath");
+                using (RootKey)
+                using (RegistryKey CtiKey = RootKey.OpenSubKey("ShCti", false))
+                {
+                    return (string)CtiKey.GetValue("AppPath");
+                }
 
             }
             catch (System.Exception ex)
