@@ -99,9 +99,7 @@ namespace PRILELIN
                 CryptoStream encStream = new CryptoStream(ms, DES.CreateEncryptor(_Strkey, _StrIV), CryptoStreamMode.Write);
                 encStream.Write(Buffer, 0, Buffer.Length);
                 encStream.FlushFinalBlock();
-                String strRet = Convert.ToBase64String(ms.ToArray());
-
-                return strRet;
+                return Convert.ToBase64String(ms.ToArray());
             }
             catch (Exception ex)
             {
