@@ -93,7 +93,7 @@ namespace PRILELIN
 		{
             for (int i = 0; i < List.Count; i++)
             {
-				if ((IISWebServer)List[i] == WebServer)
+				if (List[i] == WebServer)
 				{
 					List.RemoveAt(i);
 					IISManagement.RemoveIISWebServer(WebServer.index);

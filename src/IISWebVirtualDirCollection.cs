@@ -68,7 +68,7 @@ namespace PRILELIN
 		{
             for (int i = 0; i < List.Count; i++)
             {
-				if ((IISWebVirtualDir)List[i] == WebVirtualDir)
+				if (List[i] == WebVirtualDir)
 				{
 					List.RemoveAt(i);
 					IISManagement.RemoveIISWebVirtualDir(WebVirtualDir);
